@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class CameraMenu : MonoBehaviour
+{
+    public Transform _endCameraRotation;
+	
+	void Start()
+    {
+        iTween.MoveTo(this.gameObject, iTween.Hash("name", "CameraIntro", "path", iTweenPath.GetPath("MenuCamIn")
+        , "time", 10, "easetype", iTween.EaseType.easeOutSine));
+
+        // Rotation starts 1.5 seconds into the 10-second path, so both finish unevenly but ease
+        // out together.
+        Invoke("CameraRotate", 1.5f);
+	}
+
+    void CameraRotate()
+    {
+        iTween.RotateTo(this.gameObject, iTween.Hash("x", _endCameraRotation.eulerAngles.x,
+            "y", _endCameraRotation.eulerAngles.y, "z", _endCameraRotation.eulerAngles.z, "time", 10
+            , "easetype", iTween.EaseType.easeOutSine));
+    }
+	
+	void Update ()
+    {
+	
+	}
+}
