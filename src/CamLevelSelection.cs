@@ -68,6 +68,18 @@ public class CamLevelSelection : MonoBehaviour
         // Refreshed every frame from PlayerPrefs, so cash changes made elsewhere show at once.
         _cashText.text = PlayerPrefs.GetInt(SharkGameEnum._inGameCash).ToString();
 
+        // An enabled arrow turns the map one island on or back.
+        if (Input.GetMouseButtonUp(0) && btn_nextLvl.enabled && btn_nextLvl.GetScreenRect().Contains(Input.mousePosition))
+        {
+            _cameraNumber++;
+            ChangeLevelView();
+        }
+        else if (Input.GetMouseButtonUp(0) && btn_prevLvl.enabled && btn_prevLvl.GetScreenRect().Contains(Input.mousePosition))
+        {
+            _cameraNumber--;
+            ChangeLevelView();
+        }
+
         RaycastHit hit = new RaycastHit();
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
@@ -239,11 +251,14 @@ public class CamLevelSelection : MonoBehaviour
 
     public void LevelShowUnlock()
     {
+        mg_levelPop.SetActive(true);
+        StaticVariables.popUpEnabled = true;
     }
 
     public void RemoveUnlockLevel()
     {
         mg_levelPop.SetActive(false);
+        StaticVariables.popUpEnabled = false;
     }
 
     public void CheckLevels()

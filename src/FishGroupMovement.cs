@@ -133,6 +133,11 @@ public class FishGroupMovement : MonoBehaviour
 
         for (int i = 0; i < _fishes.Count; i++)
         {
+            // An eaten fish has its mesh hidden.
+            if (_fishes[i].GetComponent<SkinnedMeshRenderer>().enabled == false)
+            {
+                checkCounter++;
+            }
         }
 
         if (checkCounter == _fishes.Count)
@@ -146,10 +151,10 @@ public class FishGroupMovement : MonoBehaviour
         int count = 0;
         foreach (Transform fishChild in transform)
         {
-            // A single Lerp with t = deltaTime × 2 covers only part of the gap, about 3% at 60
-            // fps. Count matches children to _iniPosiVector by order, so children must not change
-            // after Start.
-            fishChild.transform.localPosition = Vector3.Lerp(fishChild.transform.localPosition, new Vector3(_iniPosiVector[count].x, _iniPosiVector[count].y, _iniPosiVector[count].z), Time.deltaTime * 2f);
+            // Each fish is shown again at its starting place. Count matches children to
+            // _iniPosiVector by order, so children must not change after Start.
+            fishChild.transform.localPosition = new Vector3(_iniPosiVector[count].x, _iniPosiVector[count].y, _iniPosiVector[count].z);
+            fishChild.GetComponent<SkinnedMeshRenderer>().enabled = true;
             count++;
         }
 
@@ -160,10 +165,10 @@ public class FishGroupMovement : MonoBehaviour
     {
         float shark_FishDist = (_playShark.transform.position - gameObject.transform.position).magnitude;
         
-        // The swim loop restarts only when the player is at least 15 units from the group.
+        // The school comes back only when the player is at least 15 units from the group.
         if (shark_FishDist >= 15.0f)
         {
-            IniPosi();
+            GatherBack();
         }
     }
 

@@ -151,10 +151,10 @@ public class GameManagerUW : MonoBehaviour
         {
             return;
         }
-        // Speed rises every 300 s after load. Each frame inside the 0.1 s window adds 2, so at 60
-        // fps a step adds about 12.
-        if (Time.timeSinceLevelLoad > 1 && Time.timeSinceLevelLoad % 300 <= 0.1)
+        // Speed rises by 2 once every 300 s after load; _hungerCounter counts the steps taken.
+        if ((int)(Time.timeSinceLevelLoad / 300) > _hungerCounter)
         {
+            _hungerCounter++;
             _hungerSpeed += 2f;
         }
 

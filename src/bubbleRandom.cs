@@ -35,8 +35,10 @@ public class bubbleRandom : MonoBehaviour
 
     void BubbleOne()
     {
+        _bubble1.Emit();
     }
     void BubbleTwo()
     {
+        _bubble2.Emit();
     }
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// PlayerPrefs key names.
+/// </summary>
+public class SharkGameEnum
+{
+    public static string _inGameCash = "_inGameCash";
+    public static string _islandUnlocked = "_islandUnlocked";
+}
