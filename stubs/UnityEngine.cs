@@ -280,7 +280,7 @@ namespace UnityEngine
 
         public Vector3 eulerAngles
         {
-            get => parent == null ? localEulerAngles : rotation.eulerAngles;
+            get => rotation.eulerAngles;
             set => localEulerAngles = parent == null ? value : (Quaternion.Inverse(parent.rotation) * Quaternion.Euler(value)).eulerAngles;
         }
     }

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as the example does, then runs host commands.</summary>
+public static class Play
+{
+    /// <summary>A fresh start: the shared statics as a new run has them, then the Menu scene.</summary>
+    public static string Start(params string[] lines)
+    {
+        foreach (var field in typeof(StaticVariables).GetFields())
+        {
+            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+        }
+        Host.Start();
+        return Run(lines);
+    }
+
+    /// <summary>Runs host commands and returns what the game printed.</summary>
+    public static string Run(params string[] lines)
+    {
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        foreach (string line in lines)
+        {
+            Host.Run(line);
+        }
+        return output.ToString();
+    }
+
+    public static GameObject Find(string name) => Engine.Find(name);
+
+    public static Transform At(string name) => Engine.Find(name).transform;
+
+    public static bool Shown(string name) => Engine.Find(name).activeInHierarchy;
+
+    public static void Near(float expected, float actual, float within = 0.05f) => Assert.InRange(actual, expected - within, expected + within);
+}
