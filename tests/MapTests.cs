@@ -121,13 +121,6 @@ public class MapTests
     {
         Start("load LoadingScene", "wait 0.05");
         Assert.Equal(new Rect(0, 0, 1280, 800), Find("FullScreenGui").GetComponent<GUITexture>().pixelInset);
-        GUITexture frames = Find("GuiTextureAnimation").GetComponent<GUITexture>();
-        string seen = "";
-        for (int i = 0; i < 5; i++)
-        {
-            Run("wait 0.1");
-            seen += frames.texture.name.Substring(7);
-        }
-        Assert.Equal("23123", seen);
+        Assert.Equal("Loading2 Loading3 Loading1 Loading2 Loading3", Textures("GuiTextureAnimation", 5));
     }
 }

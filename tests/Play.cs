@@ -38,5 +38,17 @@ public static class Play
 
     public static bool Shown(string name) => Engine.Find(name).activeInHierarchy;
 
+    /// <summary>The names of the object's GUI textures, one each 0.1 s.</summary>
+    public static string Textures(string name, int count)
+    {
+        string seen = "";
+        for (int i = 0; i < count; i++)
+        {
+            Run("wait 0.1");
+            seen += " " + Find(name).GetComponent<GUITexture>().texture.name;
+        }
+        return seen.Trim();
+    }
+
     public static void Near(float expected, float actual, float within = 0.05f) => Assert.InRange(actual, expected - within, expected + within);
 }

@@ -199,12 +199,7 @@ public class RoundTests
         Start("load UnderWaterScene", "wait 0.1", "press GuiTextureAnimation SplashNow");
         GUITexture splash = Find("GuiTextureAnimation").GetComponent<GUITexture>();
         Assert.Equal(new Rect(-100, -50, 200, 100), splash.pixelInset);
-        string seen = splash.texture.name;
-        for (int i = 0; i < 4; i++)
-        {
-            Run("wait 0.1");
-            seen += splash.texture.name;
-        }
-        Assert.Equal("Splash1Splash2Splash3Splash3Splash3", seen);
+        Assert.Equal("Splash1", splash.texture.name);
+        Assert.Equal("Splash2 Splash3 Splash3 Splash3", Textures("GuiTextureAnimation", 4));
     }
 }
