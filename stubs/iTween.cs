@@ -20,7 +20,7 @@ public class iTween : MonoBehaviour
     Func<Vector3, Vector3> _end;
     Vector3 _from, _to;
     Vector3[] _path;
-    float _delay, _time, _elapsed;
+    float _delay, _time, _elapsed, _length;
 
     /// <summary>Keys are matched without regard to case.</summary>
     public static Hashtable Hash(params object[] args)
@@ -114,15 +114,14 @@ public class iTween : MonoBehaviour
         {
             _path = new[] { _from }.Concat((Vector3[])_args["path"]).ToArray();
         }
+        _length = _path == null ? (_to - _from).magnitude : Enumerable.Range(1, _path.Length - 1).Sum(i => (_path[i] - _path[i - 1]).magnitude);
         if (_args.Contains("speed"))
         {
-            _time = Length() / Convert.ToSingle(_args["speed"]);
+            _time = _length / Convert.ToSingle(_args["speed"]);
         }
     }
 
     static float Turn(float degrees) => ((degrees % 360) + 540) % 360 - 180;
-
-    float Length() => _path == null ? (_to - _from).magnitude : Enumerable.Range(1, _path.Length - 1).Sum(i => (_path[i] - _path[i - 1]).magnitude);
 
     void Update() => Step(_args["ignoretimescale"] is bool unscaled && unscaled ? Time.unscaledDeltaTime : Time.deltaTime);
 
@@ -143,7 +142,7 @@ public class iTween : MonoBehaviour
         }
         else
         {
-            Value = _path != null ? PathPoint(eased * Length()) : _from + (_to - _from) * eased;
+            Value = _path != null ? PathPoint(eased * _length) : _from + (_to - _from) * eased;
         }
         if (!loop && p >= 1)
         {
