@@ -40,7 +40,7 @@ public class CamLevelSelection : MonoBehaviour
         _camLSscript = this;
 
        _levelSelectUI.MoveInGUI ();
-	   _lock.GetComponent<GUITexture>().enabled = false;
+	   _lock.enabled = false;
 
         //Count
         _cameraNumber = 1;
@@ -162,26 +162,26 @@ public class CamLevelSelection : MonoBehaviour
         {
             // No previous island exists before the first one.
             btn_prevLvl.enabled = false;
-            iTween.RotateTo(transform.gameObject, iTween.Hash("y", 0, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
+            iTween.RotateTo(gameObject, iTween.Hash("y", 0, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
             // Island 1 is never locked, so the lock is hidden at once without waiting for the
             // turn.
-            _lock.GetComponent<GUITexture>().enabled = false;
+            _lock.enabled = false;
         }
         else if (_cameraNumber == 2) 
 		{
-			iTween.RotateTo (transform.gameObject, iTween.Hash ("y", 73, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
+			iTween.RotateTo (gameObject, iTween.Hash ("y", 73, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
 			// Waits 1 second, matching the rotation time, so the lock appears only once the camera
 			// has arrived.
 			Invoke("LockCheck", 1);
 		} 
 		else if (_cameraNumber == 3) 
 		{
-			iTween.RotateTo (transform.gameObject, iTween.Hash ("y", 145, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
+			iTween.RotateTo (gameObject, iTween.Hash ("y", 145, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
 			Invoke("LockCheck", 1);
 		} 
 		else if (_cameraNumber == 4) 
 		{
-			iTween.RotateTo (transform.gameObject, iTween.Hash ("y", 217.5, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
+			iTween.RotateTo (gameObject, iTween.Hash ("y", 217.5, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
 			Invoke("LockCheck", 1);
 		} 
 		else if (_cameraNumber == 5) 
@@ -189,7 +189,7 @@ public class CamLevelSelection : MonoBehaviour
             // No next island exists after the fifth one.
             btn_nextLvl.enabled = false;
 
-            iTween.RotateTo (transform.gameObject, iTween.Hash ("y", 289.5, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
+            iTween.RotateTo (gameObject, iTween.Hash ("y", 289.5, "time", 1, "delay", 0, "easeType", iTween.EaseType.easeInOutSine));
 			Invoke("LockCheck", 1);
 		}
 	}
@@ -204,11 +204,11 @@ public class CamLevelSelection : MonoBehaviour
 		{
             if (PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked) >= 2)
             {
-                _lock.GetComponent<GUITexture>().enabled = false;
+                _lock.enabled = false;
             }
             else
             {
-                _lock.GetComponent<GUITexture>().enabled = true;
+                _lock.enabled = true;
             }
 		}
 
@@ -216,11 +216,11 @@ public class CamLevelSelection : MonoBehaviour
 		{
             if (PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked) >= 3)
             {
-                _lock.GetComponent<GUITexture>().enabled = false;
+                _lock.enabled = false;
             }
             else
             {
-                _lock.GetComponent<GUITexture>().enabled = true;
+                _lock.enabled = true;
             }
 		}
 
@@ -228,11 +228,11 @@ public class CamLevelSelection : MonoBehaviour
 		{
             if (PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked) >= 4)
             {
-                _lock.GetComponent<GUITexture>().enabled = false;
+                _lock.enabled = false;
             }
             else
             {
-                _lock.GetComponent<GUITexture>().enabled = true;
+                _lock.enabled = true;
             }
 		}
 
@@ -240,11 +240,11 @@ public class CamLevelSelection : MonoBehaviour
 		{
             if (PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked) >= 5)
             {
-                _lock.GetComponent<GUITexture>().enabled = false;
+                _lock.enabled = false;
             }
             else
             {
-                _lock.GetComponent<GUITexture>().enabled = true;
+                _lock.enabled = true;
             }
 		}
 	}

@@ -101,7 +101,7 @@ public class FishGroupMovement : MonoBehaviour
             print("Random: " + _rdmPosi);
 
             //Calculate Random Direction
-            Vector3 _lookToPosi = new Vector3(fishChild.gameObject.transform.position.x + _rdmPosi.x, fishChild.gameObject.transform.position.y + _rdmPosi.y, fishChild.gameObject.transform.position.z);
+            Vector3 _lookToPosi = new Vector3(fishChild.position.x + _rdmPosi.x, fishChild.position.y + _rdmPosi.y, fishChild.position.z);
 
             iTween.LookTo(fishChild.gameObject, iTween.Hash("looktarget", _lookToPosi, "time", 0.5, "easetype", iTween.EaseType.easeInOutSine));
             iTween.MoveAdd(fishChild.gameObject, iTween.Hash("z", _rdmPosi.x, "y", _rdmPosi.y, "speed", _speed, "delay", 0, "easetype", iTween.EaseType.easeInOutSine, "islocal", true));
@@ -123,7 +123,7 @@ public class FishGroupMovement : MonoBehaviour
 
         for (int i = 0; i < _fishes.Count; i++)
         {
-            _iniPosiVector[i] = new Vector3(_fishes[i].gameObject.transform.localPosition.x, _fishes[i].gameObject.transform.localPosition.y, _fishes[i].gameObject.transform.localPosition.z);
+            _iniPosiVector[i] = new Vector3(_fishes[i].transform.localPosition.x, _fishes[i].transform.localPosition.y, _fishes[i].transform.localPosition.z);
         }
 	}
 
@@ -153,7 +153,7 @@ public class FishGroupMovement : MonoBehaviour
         {
             // Each fish is shown again at its starting place. Count matches children to
             // _iniPosiVector by order, so children must not change after Start.
-            fishChild.transform.localPosition = new Vector3(_iniPosiVector[count].x, _iniPosiVector[count].y, _iniPosiVector[count].z);
+            fishChild.localPosition = new Vector3(_iniPosiVector[count].x, _iniPosiVector[count].y, _iniPosiVector[count].z);
             fishChild.GetComponent<SkinnedMeshRenderer>().enabled = true;
             count++;
         }
@@ -163,7 +163,7 @@ public class FishGroupMovement : MonoBehaviour
 
     void BackInGame()
     {
-        float shark_FishDist = (_playShark.transform.position - gameObject.transform.position).magnitude;
+        float shark_FishDist = (_playShark.transform.position - transform.position).magnitude;
         
         // The school comes back only when the player is at least 15 units from the group.
         if (shark_FishDist >= 15.0f)

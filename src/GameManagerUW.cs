@@ -286,7 +286,7 @@ public class GameManagerUW : MonoBehaviour
     /// </summary>
     public void GameFailUnderWater()
     {
-        iTween.ScaleTo(Btn_Video.gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "delay", 1.2f, "easetype", iTween.EaseType.linear));
+        iTween.ScaleTo(Btn_Video, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "delay", 1.2f, "easetype", iTween.EaseType.linear));
 		if(!_winMusic.isPlaying) _winMusic.Play();
 
             // Same bands as the preview in Update. A score of 1200 pays 500.
@@ -340,8 +340,8 @@ public class GameManagerUW : MonoBehaviour
         _playArea.SetActive(false);
         _starvedPage.SetActive(true);
         _sharkStarved = true;
-		iTween.ScaleTo(_bubbleMenu.gameObject, iTween.Hash("x", 0.8, "y", 0.8, "time", 1, "delay", 0.2, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.ScaleTo(_ray.gameObject, iTween.Hash("x", 1, "y", 1, "time", 1, "delay", 0.8, "easetype", iTween.EaseType.easeInOutSine));
+		iTween.ScaleTo(_bubbleMenu, iTween.Hash("x", 0.8, "y", 0.8, "time", 1, "delay", 0.2, "easetype", iTween.EaseType.easeInOutSine));
+        iTween.ScaleTo(_ray, iTween.Hash("x", 1, "y", 1, "time", 1, "delay", 0.8, "easetype", iTween.EaseType.easeInOutSine));
         _HighestScore.text = StaticVariables._levelScore.ToString();
         _presentScore.text = StaticVariables._levelScore.ToString();
         HighScoreTxt.text = StaticVariables._levelScore.ToString();
@@ -361,7 +361,7 @@ public class GameManagerUW : MonoBehaviour
         _playArea.SetActive(false);
         _pausePage.SetActive(true);
         // ignoretimescale keeps the tween running even while Time.timeScale is 0.
-        iTween.ScaleTo(_bubbleMenu.gameObject, iTween.Hash("x", 0.8, "y", 0.8, "time", 0.2, "delay", 0, "easetype", iTween.EaseType.easeInOutSine, "ignoretimescale", true));
+        iTween.ScaleTo(_bubbleMenu, iTween.Hash("x", 0.8, "y", 0.8, "time", 0.2, "delay", 0, "easetype", iTween.EaseType.easeInOutSine, "ignoretimescale", true));
     }
 
     public void BackToGame()
@@ -369,7 +369,7 @@ public class GameManagerUW : MonoBehaviour
         _playArea.SetActive(true);
         _pausePage.SetActive(false);
         // A time of 0 closes the bubble menu at once.
-        iTween.ScaleTo(_bubbleMenu.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine, "ignoretimescale", true));
+        iTween.ScaleTo(_bubbleMenu, iTween.Hash("x", 0, "y", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine, "ignoretimescale", true));
     }
     void GuiTextureSizer(GUITexture GUITextureName)
     {

@@ -15,8 +15,8 @@ public class bubbleRandom : MonoBehaviour
         // overlap the next cycle.
         InvokeRepeating("RandomParticles", 1f, 5f);
         // Needs at least two entries in _bubbleEffect, each with a ParticleEmitter.
-        _bubble1 = _bubbleEffect[0].GetComponent<ParticleEmitter>().GetComponent<ParticleEmitter>();
-        _bubble2 = _bubbleEffect[1].GetComponent<ParticleEmitter>().GetComponent<ParticleEmitter>();
+        _bubble1 = _bubbleEffect[0].GetComponent<ParticleEmitter>();
+        _bubble2 = _bubbleEffect[1].GetComponent<ParticleEmitter>();
 	}
 	
 	

@@ -147,7 +147,6 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => _active;
         public bool activeInHierarchy => _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
