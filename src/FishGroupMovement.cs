@@ -123,7 +123,7 @@ public class FishGroupMovement : MonoBehaviour
 
         for (int i = 0; i < _fishes.Count; i++)
         {
-            _iniPosiVector[i] = new Vector3(_fishes[i].transform.localPosition.x, _fishes[i].transform.localPosition.y, _fishes[i].transform.localPosition.z);
+            _iniPosiVector[i] = _fishes[i].transform.localPosition;
         }
 	}
 
@@ -153,7 +153,7 @@ public class FishGroupMovement : MonoBehaviour
         {
             // Each fish is shown again at its starting place. Count matches children to
             // _iniPosiVector by order, so children must not change after Start.
-            fishChild.localPosition = new Vector3(_iniPosiVector[count].x, _iniPosiVector[count].y, _iniPosiVector[count].z);
+            fishChild.localPosition = _iniPosiVector[count];
             fishChild.GetComponent<SkinnedMeshRenderer>().enabled = true;
             count++;
         }
