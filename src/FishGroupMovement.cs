@@ -178,7 +178,6 @@ public class FishGroupMovement : MonoBehaviour
         {
             // Clears every tween on the group object before the children scatter.
             iTween.Stop(gameObject);
-            iTween.Stop(gameObject);
             RandomDirection();
         }
     }
