@@ -290,7 +290,7 @@ public class GameManagerUW : MonoBehaviour
 		if(!_winMusic.isPlaying) _winMusic.Play();
 
             // Same bands as the preview in Update. A score of 1200 pays 500.
-            if (StaticVariables._levelScore >= 500 & StaticVariables._levelScore < 1000)
+            if (StaticVariables._levelScore >= 500 && StaticVariables._levelScore < 1000)
             {
                 _cashDisplay.text = "250";
                 CashText.text = "250";
