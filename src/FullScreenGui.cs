@@ -14,8 +14,8 @@ public class FullScreenGui : MonoBehaviour {
     void OnDisable() {
     }
 
-    void GuiTextureSizer(GUITexture GUITextureName) {
+    void GuiTextureSizer(GUITexture guiTexture) {
         // Fills the whole screen from the bottom-left corner again on each enable.
-        GUITextureName.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+        guiTexture.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
     }
 }

@@ -371,11 +371,11 @@ public class GameManagerUW : MonoBehaviour
         // A time of 0 closes the bubble menu at once.
         iTween.ScaleTo(_bubbleMenu, iTween.Hash("x", 0, "y", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine, "ignoretimescale", true));
     }
-    void GuiTextureSizer(GUITexture GUITextureName)
+    void GuiTextureSizer(GUITexture guiTexture)
     {
         // Scales the texture as if it were laid out for a 1280×800 screen. A 256 px wide texture
         // on a 1920 px wide screen becomes 384 px.
-        GUITextureName.pixelInset = new Rect(0f, 0f, Screen.width * (GUITextureName.texture.width / GUIPageWidth), Screen.height * (GUITextureName.texture.height / GUIPageHeight));
+        guiTexture.pixelInset = new Rect(0f, 0f, Screen.width * (guiTexture.texture.width / GUIPageWidth), Screen.height * (guiTexture.texture.height / GUIPageHeight));
     }
     
 }
