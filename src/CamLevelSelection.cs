@@ -42,9 +42,6 @@ public class CamLevelSelection : MonoBehaviour
        _levelSelectUI.MoveInGUI ();
 	   _lock.enabled = false;
 
-        //Count
-        _cameraNumber = 1;
-
         // Static counter of visits to the level map in this session.
         StaticVariables.sv_showLevel++;
 
@@ -92,15 +89,13 @@ public class CamLevelSelection : MonoBehaviour
             {
                 if (hit.transform.name == "Level_1")
                 {
-                    {
-                        // Island 1 has no unlock check and is always playable.
-                        StaticVariables._levelSelected = 1;
-                        // The target scene goes through StaticVariables, and LoadingScene is
-                        // opened first instead of the level itself.
-                        StaticVariables._loadScene = "Level1";
-                        Application.LoadLevel("LoadingScene");
-                        print("Level" + StaticVariables._levelSelected);
-                    }
+                    // Island 1 has no unlock check and is always playable.
+                    StaticVariables._levelSelected = 1;
+                    // The target scene goes through StaticVariables, and LoadingScene is
+                    // opened first instead of the level itself.
+                    StaticVariables._loadScene = "Level1";
+                    Application.LoadLevel("LoadingScene");
+                    print("Level" + StaticVariables._levelSelected);
                 }
                 else if (hit.transform.name == "Level_2")
                 {
