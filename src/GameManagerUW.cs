@@ -174,7 +174,7 @@ public class GameManagerUW : MonoBehaviour
             _inCashDisplay.text = "2000";
         else if (StaticVariables._levelScore >= 4000 && StaticVariables._levelScore < 5000)
             _inCashDisplay.text = "2500";
-        else if (StaticVariables._levelScore >= 8000)
+        else if (StaticVariables._levelScore >= 5000)
             _inCashDisplay.text = "4000";
         else if (StaticVariables._levelScore < 500)
             _inCashDisplay.text = "0";
@@ -326,7 +326,7 @@ public class GameManagerUW : MonoBehaviour
                 CashText.text = "2500";
                 PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) + 2500);
             }
-            else if (StaticVariables._levelScore >= 8000)
+            else if (StaticVariables._levelScore >= 5000)
             {
                 _cashDisplay.text = "4000";
                 CashText.text = "4000";

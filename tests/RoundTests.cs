@@ -107,6 +107,7 @@ public class RoundTests
     [Theory]
     [InlineData(1200, "500", 500)]
     [InlineData(400, "0", 0)]
+    [InlineData(6000, "4000", 4000)]
     public void FailurePaysTheScoreBandIntoTheStoredCash(int score, string band, int paid)
     {
         Start("pref _inGameCash 100", "load UnderWaterScene", "wait 0.1");
